@@ -53,11 +53,9 @@ public class GameOverScript : MonoBehaviour {
 	public void OnNextButtonClick(){
 		loadingSprite.SetActive (true);
 		Time.timeScale = 1;
-		// unlocklevelno is read once in Start, so this writes the same value callGameOverMethod
-		// may already have stored.
+		// callGameOverMethod has already unlocked the next level where this win earned it.
 		PlayerPrefs.SetInt("Level", currentLevel+1);
 		Debug.Log (PlayerPrefs.GetInt ("Level"));
-		PlayerPrefs.SetInt ("UnlockedLevel", unlocklevelno + 1);
 		StartCoroutine (GotoGamePlay ());
 	}
 	IEnumerator GotoGamePlay(){

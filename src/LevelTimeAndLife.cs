@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 public class LevelTimeAndLife : MonoBehaviour {
 	public GameObject timebar;
+	public GameObject lifebar;
 	float levelTime;
 	Text textTime;
 	static Text textLife;
@@ -16,6 +17,7 @@ public class LevelTimeAndLife : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		textTime = timebar.GetComponentInChildren<Text> ();
+		textLife = lifebar.GetComponentInChildren<Text> ();
 		setLevelValues ();
 	}
 	
@@ -32,15 +34,14 @@ public class LevelTimeAndLife : MonoBehaviour {
 		timeText += (int)seconds;
 	
 		textTime.text = timeText;
-		// The run ends as GameOver, not TimeUp, when either the lives or the timer reach zero.
+		// The run ends as GameOver when the lives reach zero and as TimeUp when the timer does.
 		if (lifes <= 0 || levelTime <=0) {
-			PlayerPrefs.SetString ("GameOver", "GameOver");
 			Invoke ("callGameOver", 1.0f);
 			timebar.transform.parent.gameObject.SetActive(false);
 		} 
 	}
 	void callGameOver(){
-		Application.LoadLevel ("GameOver");
+		GameManager.GameOverScenerio (lifes <= 0 ? "GameOver" : "TimeUp");
 	}
 	public static void ConsumeLife(){
 		lifes--;
