@@ -188,7 +188,9 @@ public static class Player {
 		GameObject trap = Make ("StoneTrap", null, 0, 2, -15);
 		Box (trap, 10, 4, 4, true);
 		Make ("SpawnPoint", trap, 0, 8, 0);
-		trap.AddComponent<InstantiateStonesFalling> ().prefab = Stone (null, 0, 0, false);
+		GameObject prefab = Stone (null, 0, 0);
+		Engine.objects.Remove (prefab);  // a prefab is not part of the scene
+		trap.AddComponent<InstantiateStonesFalling> ().prefab = prefab;
 
 		manager.pausedialog = Make ("PauseDialog", active: false);
 		Button ("Resume", manager.pausedialog, manager.OnResumeButtonClick);
@@ -235,8 +237,8 @@ public static class Player {
 		heading.AddComponent<moveToTarget> ().target = Make ("NavTarget", null, 20, 1, 40).transform;
 	}
 
-	static GameObject Stone (GameObject parent, float x, float z, bool active = true) {
-		GameObject stone = Make ("Stone", parent, x, 10, z, active, "Stones");
+	static GameObject Stone (GameObject parent, float x, float z) {
+		GameObject stone = Make ("Stone", parent, x, 10, z, tag: "Stones");
 		stone.AddComponent<Rigidbody> ();
 		Box (stone, 1, 1, 1);
 		stone.AddComponent<AddForce> ();

@@ -96,7 +96,7 @@ public class GameManager : MonoBehaviour {
 	}
 	void pausetheGame(){
 		// A timeScale of 0 stops physics and deltaTime. Resume, restart and home all set it back
-		// to 1, so the next scene does not start frozen.
+		// to 1 and clear isPause, so the next scene does not start frozen or with the shake cut.
 		Time.timeScale = 0;
 		GameManager.isPause = true;
 		pausedialog.SetActive(true);
@@ -117,11 +117,13 @@ public class GameManager : MonoBehaviour {
 	public void OnRestartButtonClick(){
 		GameConstants.onRestart = true;
 		Time.timeScale = 1;
+		GameManager.isPause = false;
 		Application.LoadLevel ("GamePlay");
 	}
 	public void OnHomeButtonClick(){
 		GameConstants.returnFromPause = true;
 		Time.timeScale = 1;
+		GameManager.isPause = false;
 		Application.LoadLevel ("MainMenu");
 	}
 	public static void GameOverScenerio(string gamestatus){

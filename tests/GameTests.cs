@@ -18,7 +18,7 @@ public class GameTests {
 	public GameTests () {
 		foreach (KeyValuePair<FieldInfo, object> first in firstValues) {
 			first.Key.SetValue (null, first.Value);
-			if (first.Value != null && first.Value.GetType ().GetMethod ("Clear", Type.EmptyTypes) != null) ((dynamic)first.Value).Clear ();
+			if (first.Value != null) first.Value.GetType ().GetMethod ("Clear", Type.EmptyTypes)?.Invoke (first.Value, null);
 		}
 		Console.SetOut (log);
 		Player.Start ();
@@ -134,8 +134,8 @@ public class GameTests {
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (!Find ("PauseDialog") && Find ("Controls"));
 		Assert.True (Find ("Main Camera").GetComponent<AudioListener> ().enabled);
-		Run ("press Pause", "press Restart", "wait 0.02");
-		Assert.Equal ("GamePlay", Scene);
+		Run ("press Pause", "press Restart", "wait 2");
+		Assert.True (Find ("CameraShake") && !Find ("FallingStones"));
 		Assert.Contains ("Ad show interstitial-on-restart at GamePlay", log.ToString ());
 		Run ("press Pause", "press Home");
 		Assert.Equal ("MainMenu", Scene);
