@@ -132,9 +132,9 @@ public class GameManager : MonoBehaviour {
 		Application.LoadLevel ("GameOver");
 	}
 	static void setPreferences(string gamestatus){
+		totalscore = PlayerPrefs.GetInt ("TotalScore");
 		if (gamestatus == "LevelComplete") {
-			// Each win adds 100 to the total held in memory, so three wins in one session store
-			// 300.
+			// Each win adds 100 to the saved total, so it keeps earlier sessions' wins.
 			totalscore = totalscore + 100;
 			PlayerPrefs.SetInt ("TotalScore", totalscore);
 			PlayerPrefs.SetInt ("CurrentScore", 100);

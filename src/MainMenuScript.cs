@@ -32,7 +32,7 @@ public class MainMenuScript : MonoBehaviour {
 
     void Update() {
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             MoPubAds.showAd(MoPubAds._interstitialOnExit, MoPubAds._locGameExit);
             exitDialog.SetActive(true);

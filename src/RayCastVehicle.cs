@@ -25,5 +25,9 @@ public class RayCastVehicle : MonoBehaviour {
                 transform.parent.GetComponent<hoMove>().Resume();
             }
         }
+        else
+        {
+            transform.parent.GetComponent<hoMove>().Resume();
+        }
     }
 }

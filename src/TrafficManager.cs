@@ -38,7 +38,7 @@ public class TrafficManager : MonoBehaviour {
     void GetTires(int ID)
     {
         tiresArray = GameObject.FindGameObjectsWithTag("Tire");
-        for (int i = (ID*4); i < tiresArray.Length*(ID+1); i++)
+        for (int i = (ID*4); i < tiresArray.Length+(ID*4); i++)
         {
             tiresArrayList.Add(tiresArray[i -(ID*4)]);
             tiresArray[i - (ID * 4)].tag = "Untagged";

@@ -138,7 +138,7 @@ public class GameTests {
 		Assert.True (Find ("CameraShake") && !Find ("FallingStones"));
 		Assert.Contains ("Ad show interstitial-on-restart at GamePlay", log.ToString ());
 		Run ("press Pause", "press Home");
-		Assert.Equal ("MainMenu", Scene);
+		Assert.True (Scene == "MainMenu" && !GameManager.isPause);
 		Assert.Contains ("Ad show interstitial-pause-to-home at MainMenu", log.ToString ());
 	}
 
@@ -225,10 +225,13 @@ public class GameTests {
 	[Fact]
 	public void TrafficStartsOnTimeTurnsItsTiresAndWaitsForTheTruck () {
 		Play (2);
+		Transform copCar = Find ("Traffic").transform.GetChild (1);  // six tires
+		for (int i = 0; i < 2; i++) new GameObject ("Tire") { tag = "Tire" }.transform.parent = copCar;
 		Run ("wait 1.5");
 		Assert.False (Find ("Car"));
 		Run ("wait 1");
 		Transform car = Find ("Car").transform;
+		car.GetChild (5).localRotation = Quaternion.identity;  // its sensor looks level, over the road
 		Assert.False (Find ("CopCar"));
 		Vector3 start = car.position;
 		Quaternion tire = car.GetChild (1).localRotation;
@@ -242,6 +245,7 @@ public class GameTests {
 		Assert.True (waiting.z - Truck.position.z < 12);
 		Run ("down Gear", "up Gear", "down Race", "wait 0.8", "up Race", "down Brake", "wait 1", "up Brake");
 		Assert.True (car.position.z < waiting.z - 1);
+		Assert.NotEqual (Quaternion.identity, copCar.GetChild (7).localRotation);
 	}
 
 	[Fact]
@@ -296,18 +300,19 @@ public class GameTests {
 	[Fact]
 	public void GameOverScenerioSavesTheResultThatTheScreenShows () {
 		PlayerPrefs.SetInt ("Level", 1);
+		PlayerPrefs.SetInt ("TotalScore", 300);
 		GameManager.GameOverScenerio ("LevelComplete");
 		GameManager.GameOverScenerio ("LevelComplete");
 		Run ("wait 0.1");
 		Assert.Equal ("LevelComplete", PlayerPrefs.GetString ("GameOver"));
 		Assert.True (Find ("LevelComplete") && !Find ("GameOver") && !Find ("TimeUp"));
 		Assert.Equal ("100", Text ("Score"));
-		Assert.Equal ("200", Text ("TotalScore"));
+		Assert.Equal ("500", Text ("TotalScore"));
 		GameManager.GameOverScenerio ("GameOver");
 		Run ("wait 0.1");
 		Assert.True (Find ("GameOver") && !Find ("LevelComplete"));
 		Assert.Equal ("0", Text ("Score"));
-		Assert.Equal ("200", Text ("TotalScore"));
+		Assert.Equal ("500", Text ("TotalScore"));
 		GameManager.GameOverScenerio ("TimeUp");
 		Run ("wait 0.1");
 		Assert.Equal ("TimeUp", PlayerPrefs.GetString ("GameOver"));

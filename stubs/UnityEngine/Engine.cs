@@ -40,6 +40,7 @@ namespace UnityEngine {
 				if (Time.time >= coroutine.time) coroutine.Next ();
 			}
 			Call ("LateUpdate");
+			Input.last = Input.held;
 			foreach (Camera camera in Components ().OfType<Camera> ().Where (On)) {
 				RenderTexture frame = new RenderTexture ();
 				foreach (Component effect in camera.gameObject.components.Where (c => On (c) && Method (c, "OnRenderImage") != null)) {
@@ -141,8 +142,12 @@ namespace UnityEngine {
 	public enum KeyCode { None, Escape }
 
 	public static class Input {
-		public static KeyCode held;  // the key the host holds in this frame
+		static KeyCode heldKey;
+		internal static KeyCode last;  // the key held in the frame before, until it is let go
+		// The key the host holds in this frame.
+		public static KeyCode held { get { return heldKey; } set { heldKey = value; if (value == KeyCode.None) last = value; } }
 		public static bool GetKey (KeyCode key) { return key != KeyCode.None && key == held; }
+		public static bool GetKeyDown (KeyCode key) { return GetKey (key) && key != last; }
 	}
 
 	public static class Debug {
