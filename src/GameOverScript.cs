@@ -41,7 +41,7 @@ public class GameOverScript : MonoBehaviour {
 			restartButton.transform.position = nextButton.transform.position; 
 		}
 		score.transform.GetChild (0).GetComponent<Text> ().text = PlayerPrefs.GetInt ("CurrentScore").ToString ();
-		totalscore.transform.GetChild (0).GetComponent<Text> ().text = PlayerPrefs.GetInt ("TotalScore").ToString ();;
+		totalscore.transform.GetChild (0).GetComponent<Text> ().text = PlayerPrefs.GetInt ("TotalScore").ToString ();
 		PlayerPrefs.Save ();
 		
 	}

@@ -50,9 +50,9 @@ public class LevelTimeAndLife : MonoBehaviour {
 	void calculateTimeValeus(){
 		// These are total fractions, not remainders. 125 s gives minutes ≈ 2.08, hours ≈ 0.035 and
 		// seconds 5, shown as "2:5".
-		minutes = (float)(levelTime / 60f);
-		hours = (float)(minutes / 60f);
-		seconds = (float)(levelTime % 60f);
+		minutes = levelTime / 60f;
+		hours = minutes / 60f;
+		seconds = levelTime % 60f;
 	}
 	void setLevelValues(){
 		levelNumber = PlayerPrefs.GetInt ("Level");
