@@ -20,13 +20,13 @@ public class TargetObjectives : MonoBehaviour {
         Debug.Log("Current Level " + currentLevel); 
         if (currentLevel>0 && currentLevel<=transform.childCount)
         {// Active childs of required currentlevel object
-            GameObject temp = null;
-            (temp = transform.GetChild(currentLevel-1).gameObject).SetActive(true);// Make visible  
-            childrenCount =temp.transform.childCount;
+            GameObject levelObjectives = transform.GetChild(currentLevel-1).gameObject;
+            levelObjectives.SetActive(true);// Make visible  
+            childrenCount =levelObjectives.transform.childCount;
             children = new GameObject[childrenCount];
             for (int i = 0; i < childrenCount ; i++)// Store them in array for future use 
             {
-                children[i] = temp.transform.GetChild(i).gameObject;
+                children[i] = levelObjectives.transform.GetChild(i).gameObject;
             }
         }
 
@@ -48,7 +48,7 @@ public class TargetObjectives : MonoBehaviour {
      public void updateCount()
      {  
          Debug.Log("count "+count);
-             count = ++count;
+             count++;
      }
 
 
