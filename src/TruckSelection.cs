@@ -5,11 +5,11 @@ public class TruckSelection : MonoBehaviour {
     public  GameObject[] Details;
     public  GameObject leftbutton;
     public  GameObject rightbutton;
-    private static int selectedBus =0;
+    private static int selectedTruck =0;
 	// Use this for initialization
 	void Start () {
         PlayerPrefs.SetInt("Truck", 0);
-        selectedBus = 0;
+        selectedTruck = 0;
 	}
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class TruckSelection : MonoBehaviour {
         {
             Application.LoadLevel("MainMenu");
         }
-        setLeftRightButton(selectedBus, 0, (vehicles.Length - 1));
+        setLeftRightButton(selectedTruck, 0, (vehicles.Length - 1));
     }
 
     public void OnSelectButtonClick()
@@ -33,19 +33,19 @@ public class TruckSelection : MonoBehaviour {
     }
     public void LeftButtonClick()
     {
-            selectedBus--;
+            selectedTruck--;
             setAllGameObjectsFalse(vehicles,Details);
-            setGameObjectActive(vehicles, Details, selectedBus);
-            PlayerPrefs.SetInt("Truck", selectedBus);
-            Debug.Log("Selected Bus" + selectedBus);
+            setGameObjectActive(vehicles, Details, selectedTruck);
+            PlayerPrefs.SetInt("Truck", selectedTruck);
+            Debug.Log("Selected Bus" + selectedTruck);
     }
     public void RightButtonClick()
     {
-            selectedBus++;
+            selectedTruck++;
             setAllGameObjectsFalse(vehicles, Details);
-            setGameObjectActive(vehicles, Details, selectedBus);
-            Debug.Log("Selected Bus" + selectedBus);
-            PlayerPrefs.SetInt("Truck", selectedBus);
+            setGameObjectActive(vehicles, Details, selectedTruck);
+            Debug.Log("Selected Bus" + selectedTruck);
+            PlayerPrefs.SetInt("Truck", selectedTruck);
     }
    
     void setAllGameObjectsFalse(GameObject[]vehicles ,GameObject []Details)
@@ -56,30 +56,30 @@ public class TruckSelection : MonoBehaviour {
             Details[i].gameObject.SetActive(false);
         }
     }
-    void setLeftRightButton(int selectedBusnumber, int min, int max)
+    void setLeftRightButton(int selectedTrucknumber, int min, int max)
     {
-        if (selectedBusnumber > min && selectedBusnumber < max)
+        if (selectedTrucknumber > min && selectedTrucknumber < max)
         {
             rightbutton.SetActive(true);
             leftbutton.SetActive(true);
         }
 
-        if (selectedBus == min)
+        if (selectedTruck == min)
         {
             leftbutton.SetActive(false);
             rightbutton.SetActive(true);
         }
-        if (selectedBus == max)
+        if (selectedTruck == max)
         {
             rightbutton.SetActive(false);
             leftbutton.SetActive(true);
         }
     }
 
-    void setGameObjectActive(GameObject[] vehicles, GameObject[] details, int selectedBus)
+    void setGameObjectActive(GameObject[] vehicles, GameObject[] details, int selectedTruck)
     {
-        vehicles[selectedBus].gameObject.SetActive(true);
-        details[selectedBus].gameObject.SetActive(true);
+        vehicles[selectedTruck].gameObject.SetActive(true);
+        details[selectedTruck].gameObject.SetActive(true);
     }
 
 }
